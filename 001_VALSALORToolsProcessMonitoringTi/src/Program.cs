@@ -25,7 +25,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
             var mainForm = new MainForm();
 
             // there is an indirect reference in UserInterfaceLogic to the MainForm .. so if the MainForm isn't strongly referenced somewhere else it will be GC'ed as usual
-            new UserInterfaceLogic(mainForm, arguments, this.processTimeLogger);
+            new UserInterfaceLogic(mainForm, arguments, this.processTimeLogger, new UiDialogs());
 
             // Blocks until the main form closes. The message loop keeps it referenced until then.
             Application.Run(mainForm);

@@ -36,7 +36,7 @@ public class Program : IProgram
 			return;
 		}
 
-		IUserInterfaceLogic userInterfaceLogic = new UserInterfaceLogic(new MainView(), commandlineArguments, processTimeLogger);
+		IUserInterfaceLogic userInterfaceLogic = new UserInterfaceLogic(new MainView(), commandlineArguments, processTimeLogger, new UiDialogs());
 		userInterfaceLogic.Start();
 
 		Boolean running = true;
