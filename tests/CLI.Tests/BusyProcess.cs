@@ -10,7 +10,8 @@ namespace VALSALOR.Tools.ProcessMonitoring.Tests
 {
     /// <summary>
     /// A bash process that waits half a second, then in turn burns one processor and sleeps for
-    /// the given seconds, then sleeps for a minute. Its own CPU time is the burning.
+    /// the given seconds, then sleeps for a minute. Its own CPU time is the burning. It is started
+    /// in the background of another shell: Mono reads no CPU time of processes it started itself.
     /// </summary>
     public sealed class BusyProcess : IDisposable
     {
@@ -22,8 +23,10 @@ namespace VALSALOR.Tools.ProcessMonitoring.Tests
                 ? "burn " + (long)(seconds * 1000000)
                 : "sleep " + seconds.ToString(CultureInfo.InvariantCulture));
             var script = "burn() { local end=$(( ${EPOCHREALTIME/./} + $1 )); while (( ${EPOCHREALTIME/./} < end )); do :; done; }; "
-                + string.Join("; ", steps.Prepend("sleep 0.5").Append("sleep 60"));
-            process = Process.Start(new ProcessStartInfo("bash", "-c \"" + script + "\"") { UseShellExecute = false });
+                + string.Join("; ", steps.Prepend("sleep 0.5").Append("exec sleep 60"));
+            var starter = Process.Start(new ProcessStartInfo("bash", "-c \"(" + script + ") > /dev/null & echo $!\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            process = Process.GetProcessById(int.Parse(starter.StandardOutput.ReadLine()));
+            starter.WaitForExit();
         }
 
         /// <summary>The process as the process lists show it, "bash (PID)".</summary>
@@ -35,7 +38,6 @@ namespace VALSALOR.Tools.ProcessMonitoring.Tests
         public void Dispose()
         {
             process.Kill();
-            process.WaitForExit();
         }
     }
 }
