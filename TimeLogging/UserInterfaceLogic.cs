@@ -94,7 +94,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI
 
             if (status == LoggerStatus.Finished)
             {
-                var line = string.Join(";", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), view.Group1, view.Group2, view.Infotext, view.PrimaryProcess, processTimeLogger.ElapsedTime.ToString("c"));
+                var line = string.Join(";", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), view.Group1, view.Group2, view.Infotext, processTimeLogger.PrimaryProcess, processTimeLogger.ElapsedTime.ToString("c"));
                 AddLogLine(line);
                 if (!string.IsNullOrEmpty(view.Logfile)) { File.AppendAllText(view.Logfile, line + Environment.NewLine); }
             }
