@@ -49,6 +49,8 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
 
         protected override void OnClosed(EventArgs e)
         {
+            base.OnClosed(e);
+
             // Stops further ticks against the closed form.
             refreshTimer.Dispose();
 
@@ -72,6 +74,9 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
 
         private void UpdateThreadInfo(IEnumerable<Process> processes)
         {
+            // Drops each process's cached thread list, so every tick reads the threads as they are now.
+            foreach (var process in processes) { process.Refresh(); }
+
             // First pass removes rows whose thread ID no longer appears in the owning process. A
             // missing Tag is read as 0.
             foreach (ListViewItem item in ProcessInfoListView.Items)

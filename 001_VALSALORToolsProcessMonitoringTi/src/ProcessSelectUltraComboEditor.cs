@@ -147,8 +147,8 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
             base.OnBeforeDropDown(args);
 
             // Reloads before every drop-down, so the list shows processes started since the last
-            // one.
-            RefreshProcessList();
+            // one. The new items lose their checks and selection, so those are set again.
+            SetSelectedProcesses(GetSelectedProcesses());
         }
     }
 }

@@ -28,6 +28,8 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
 
         protected override void OnCreateControl()
         {
+            base.OnCreateControl();
+
             // Any Status set before the handle is created is replaced by Off here.
             Status = TrafficLightStatus.Off;
         }
@@ -99,6 +101,8 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
+
             // A resize can flip the derived orientation, so the image is picked again.
             ChangeImage();
         }

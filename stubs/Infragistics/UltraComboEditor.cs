@@ -166,12 +166,11 @@ namespace Infragistics.Win.UltraWinEditors
         }
 
         /// <summary>
-        /// Rebuilds the items from the data source. Text and checks stay with equal list objects.
+        /// Rebuilds the items from the data source. Text stays; the new items are unchecked.
         /// </summary>
         private void FillItems()
         {
             var text = base.Text;
-            var checkedObjects = CheckedItems.Select(item => item.ListObject).ToList();
             var items = ((IEnumerable)dataSource ?? new object[0]).Cast<object>()
                 .Select(o => new ValueListItem(this, o, string.IsNullOrEmpty(displayMember) ? o.ToString() : Convert.ToString(TypeDescriptor.GetProperties(o)[displayMember].GetValue(o))));
             if (sortStyle != ValueListSortStyle.None) { items = items.OrderBy(item => item.DisplayText, StringComparer.CurrentCultureIgnoreCase); }
@@ -180,7 +179,6 @@ namespace Infragistics.Win.UltraWinEditors
             base.Items.Clear();
             base.Items.AddRange(items.ToArray());
             EndUpdate();
-            foreach (var item in Items.Where(item => checkedObjects.Contains(item.ListObject))) { item.CheckState = CheckState.Checked; }
             base.Text = text;
         }
     }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -30,6 +32,23 @@ namespace VALSALOR.Tools.ProcessMonitoring.Tests
             light.SetExternalStatus(LoggerStatus.Finished);
             light.SetExternalStatus(null);
             Assert.Equal(TrafficLightStatus.Yellow, light.Status);
+        }
+
+        [Fact]
+        public void TrafficLightRaisesItsLoadAndResizeEvents()
+        {
+            using (var form = new Form())
+            {
+                var light = new TrafficLight();
+                var events = new List<string>();
+                light.Load += (s, e) => events.Add("Load");
+                light.Resize += (s, e) => events.Add("Resize");
+                form.Controls.Add(light);
+                form.Show();
+
+                light.Size = new Size(200, 100);
+                Assert.Equal(new[] { "Load", "Resize" }, events.Distinct());
+            }
         }
 
         [Fact]
@@ -72,11 +91,18 @@ namespace VALSALOR.Tools.ProcessMonitoring.Tests
 
                 combo.AllowMultiSelect = true;
                 combo.SetSelectedProcesses(processes);
+                DropDown(combo);
                 var selected = combo.GetSelectedProcesses().ToList();
                 Assert.Equal(processes.OrderBy(p => p.DisplayText), selected.OrderBy(p => p.DisplayText));
                 Assert.Equal(selected[0], combo.GetSelectedProcess());
                 Assert.Equal(string.Join(";  ", selected.Select(p => p.DisplayText)), combo.Text);
             }
+        }
+
+        private static void DropDown(ComboBox combo)
+        {
+            combo.DroppedDown = true;
+            combo.DroppedDown = false;
         }
     }
 }
