@@ -8,17 +8,17 @@ public class UiDialogs : IUiDialogs
 	{
 		Console.WriteLine("Open File: ");
 		selectedFilePath = Console.ReadLine();
-		// An empty entry counts as a cancel. Extension, filter and directory are not used at the
+		// An empty entry, or the end of input, counts as a cancel. Extension, filter and directory are not used at the
 		// prompt.
-		return selectedFilePath != String.Empty;
+		return !String.IsNullOrEmpty(selectedFilePath);
 	}
 
 	public Boolean ShowSaveFileDialog(String defaultExtension, String filter, String initialDirectory, out String selectedFilePath)
 	{
 		Console.WriteLine("Save File: ");
 		selectedFilePath = Console.ReadLine();
-		// As with opening, an empty path means the user declined to save.
-		return selectedFilePath != String.Empty;
+		// As with opening, an empty path or the end of input means the user declined to save.
+		return !String.IsNullOrEmpty(selectedFilePath);
 	}
 
 	public void MessageBoxShow(String caption, String message)
