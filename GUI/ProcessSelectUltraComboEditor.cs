@@ -36,8 +36,7 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
 
             // In multi-select, returns the first checked item, or Empty if none is checked.
             var selectedProcessesEnum = GetSelectedProcesses().GetEnumerator();
-                selectedProcessesEnum.Reset();
-                if (selectedProcessesEnum.MoveNext()) { return selectedProcessesEnum.Current; }
+            if (selectedProcessesEnum.MoveNext()) { return selectedProcessesEnum.Current; }
 
             return ProcessNameAndId.Empty;
         }
@@ -109,9 +108,9 @@ namespace VALSALOR.Tools.ProcessMonitoring.TimeLogging.UI.GUI
             else
             {
                 var processNameAndIdEnum = processNameAndIds.GetEnumerator();
-                    // Single mode uses only the first entry. An empty sequence changes nothing.
-                    if (processNameAndIdEnum.MoveNext()) { SetSelectedProcess(processNameAndIdEnum.Current); }
-                    processNameAndIdEnum.Dispose();
+                // Single mode uses only the first entry. An empty sequence changes nothing.
+                if (processNameAndIdEnum.MoveNext()) { SetSelectedProcess(processNameAndIdEnum.Current); }
+                processNameAndIdEnum.Dispose();
             }
         }
 
